@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Jaltelio.Common.Hardware.WaterMeter.Genesis.GenesisPwd
 {
-    public class MeterPwdDb
+    public partial class MeterPwdDb
     {
         public const int PwdLevels = 8;
         public const int HashedPwdLength = 20;

@@ -14,11 +14,12 @@ namespace Jaltelio.Common.Hardware.WaterMeter.Genesis.GenesisPwd
     /// Static helpers over the password web service; each call catches every exception and reports
     /// the outcome only through its bool result.
     /// </summary>
-    [Serializable]
-    public static class MeterPwdHandlerDb
+    public static partial class MeterPwdHandlerDb
     {
         /// <summary>
         /// Извлича от базата паролата за конкретния водомер.
+        /// True only for a non-empty JSON string reply; an empty id, empty reply or any exception
+        /// gives false and an empty password.
         /// </summary>
         public static bool GetPasswordFromDb(string pcbId, out string password)
         {
@@ -103,6 +104,7 @@ namespace Jaltelio.Common.Hardware.WaterMeter.Genesis.GenesisPwd
 
                 string response_str = LocalWebRequest.GetRequestWithError(serviceUrl + Uri.EscapeDataString(pcbId), out int httpReponseStatus, 80000, null, true);
                 
+                // An enum's hash code is its underlying value, so this checks for 200.
                 // Only HTTP 200 is accepted; any other status returns false without parsing the
                 // body.
                 if (httpReponseStatus == HttpStatusCode.OK.GetHashCode())
