@@ -10,22 +10,20 @@ var meters = JsonConvert.DeserializeObject<Dictionary<string, MeterPwdDb>>(File.
 var app = WebApplication.Create();
 app.Urls.Add(args[1]);
 
+IResult ForMeter(string pcbId, Func<MeterPwdDb, IResult> answer) =>
+    meters.TryGetValue(pcbId, out MeterPwdDb meter) ? answer(meter) : Results.NotFound();
+
 app.MapGet("/Genesis/GetPassword", (string pcbId) =>
-    meters.TryGetValue(pcbId, out MeterPwdDb meter)
-        ? Results.Text(JsonConvert.SerializeObject(meter.Password), "application/json")
-        : Results.NotFound());
+    ForMeter(pcbId, meter => Results.Text(JsonConvert.SerializeObject(meter.Password), "application/json")));
 
 app.MapGet("/Genesis/SetPassword", (string pcbId, string password) =>
-{
-    if (!meters.TryGetValue(pcbId, out MeterPwdDb meter))
-        return Results.NotFound();
-    meter.Password = password;
-    return Results.Text("Password stored");
-});
+    ForMeter(pcbId, meter =>
+    {
+        meter.Password = password;
+        return Results.Text("Password stored");
+    }));
 
 app.MapGet("/Genesis/GetPasswordContainer", (string pcbId) =>
-    meters.TryGetValue(pcbId, out MeterPwdDb meter)
-        ? Results.Text(JsonConvert.SerializeObject(meter), "application/json")
-        : Results.NotFound());
+    ForMeter(pcbId, meter => Results.Text(JsonConvert.SerializeObject(meter), "application/json")));
 
 app.Run();
