@@ -33,10 +33,6 @@ namespace Tests
 
     public class MeterPwdHandlerDbTests : IClassFixture<PasswordService>
     {
-        public MeterPwdHandlerDbTests(PasswordService service)
-        {
-        }
-
         [Fact]
         public void GetPasswordFromDbReadsTheStoredPassword()
         {
